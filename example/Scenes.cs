@@ -26,10 +26,10 @@
       static void Build(string scene) {
         UIManager ui = new GameObject("UIManager").AddComponent<UIManager>();
         foreach (FieldInfo field in typeof(UIManager).GetFields()) {
-          GameObject gameObject = field.FieldType == typeof(GameObject) || field.FieldType == typeof(Text) ? new GameObject(field.Name) : null;
-          if (gameObject == null) {
+          if (field.FieldType != typeof(GameObject) && field.FieldType != typeof(Text)) {
             continue;
           }
+          GameObject gameObject = new GameObject(field.Name);
           if (moved.Contains(field.Name)) {
             gameObject.AddComponent<RectTransform>();
           }

@@ -1,5 +1,4 @@
 using System;
-using PaperPlaneTools;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
