@@ -848,6 +848,7 @@
       }
 
       public void GameOverExit () {
+         UnPause();
          ReportLeaderboard();
          SceneManager.LoadScene("MainMenu");
       }

@@ -175,7 +175,7 @@ public class JobTests : GameTest {
       UI.GameOverExit();
       Assert.Equal(3, Social.scores["YOUR_LEADERBOARD_LEG_SPIN_SPECIALIST_ID"]);
       Assert.Contains("analytics post_score: YOUR_LEADERBOARD_LEG_SPIN_SPECIALIST_ID = 3", Output);
-      Assert.Equal("MainMenu", Scene);
+      Assert.Equal(("MainMenu", 1f), (Scene, Time.timeScale));
     }
 
     [Fact]
