@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The rules and branches that the jobs rest on.
+/// The rules and branches that the gameplay rests on.
 /// </summary>
 public class RuleTests : GameTest {
     [Fact]

@@ -6,9 +6,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// One short test for each job of the game, in the order of the jobs list.
+/// One short test for each thing the game does for a player, from opening it to quitting.
 /// </summary>
-public class JobTests : GameTest {
+public class GameplayTests : GameTest {
     [Fact]
     public void OpeningTheGameSignsInMarksAReferredInstallAndTakesOneCredit() {
       Game.SetBoolPrefValue("GoogleSignin", true);
