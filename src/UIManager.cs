@@ -375,7 +375,7 @@
           
         }else if (st == 1) {
           dir = -1;
-          ball.transform.Rotate(0, -(deviation), 0);
+          ball.transform.Rotate(0, -deviation, 0);
           // Only the leg spin branch mirrors the arrow and moves the labels. This relies on the
           // scene layout starting in the off spin pose, and SetSpinType running once per scene
           // load.
